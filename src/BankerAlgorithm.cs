@@ -8,6 +8,14 @@ namespace Tool
         public int[] maximum { get; set; }
         public int[] need { get; set; }
     }
+    /// <summary>
+    /// What the safety check found: whether the state is safe, and the text shown for it.
+    /// </summary>
+    public struct Result
+    {
+        public bool isSafe;
+        public string status;
+    }
     public class BankerAlgorithm
     {
         public List<ProcessChapter4> myProcesses = new List<ProcessChapter4>();
