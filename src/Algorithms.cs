@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Collections;
@@ -131,8 +132,8 @@ namespace Tool
             while (cloneList.Count()!= 0)
             {
                 var minarrivalTimeProcess = minarrivalTime(ref cloneList);
-                // The clock never jumps forward to a later arrival, so after an idle gap a process
-                // can show a start time before it arrived.
+                // After an idle gap the clock jumps forward to the next arrival.
+                Time = Math.Max(Time, minarrivalTimeProcess.arrivalTime);
                 minarrivalTimeProcess.startTime = Time;
                 minarrivalTimeProcess.finishTime = Time + minarrivalTimeProcess.time;
                 Time = minarrivalTimeProcess.finishTime;
@@ -175,6 +176,9 @@ namespace Tool
             float beginTime = cloneList[0].arrivalTime;
             while (cloneList.Count() > 0)
             {
+                // cloneList stays sorted by arrival; when nothing is ready the clock jumps to the
+                // next arrival.
+                beginTime = Math.Max(beginTime, cloneList[0].arrivalTime);
                 // Where is lazy, so it is re-evaluated against the current beginTime each time
                 // minBurstTime enumerates it.
                 var readyProcesses = cloneList.Where(process => process.arrivalTime <= beginTime);
@@ -198,6 +202,13 @@ namespace Tool
             float arrivalTimeofNextProcess = cloneList.FirstOrDefault(process => process.arrivalTime > beginTime)?.arrivalTime ?? beginTime;
             while (cloneList.Count() > 0)
             {
+                // When nothing is ready the clock jumps to the next arrival and looks for the one
+                // after it.
+                if (cloneList[0].arrivalTime > beginTime)
+                {
+                    beginTime = cloneList[0].arrivalTime;
+                    arrivalTimeofNextProcess = cloneList.FirstOrDefault(process => process.arrivalTime > beginTime)?.arrivalTime ?? beginTime;
+                }
                 var readyProcesses = cloneList.Where(process => process.arrivalTime <= beginTime);
                 var nextProcess =minBurstTime(ref readyProcesses,ref cloneList);
                 if (nextProcess.startTime == -1)
@@ -248,10 +259,11 @@ namespace Tool
             // 0. Each pass visits processes in arrival order, not in a FIFO queue.
             while (totalTime() > 0)
             {
+                // When no unfinished process has arrived, the clock jumps to the next arrival.
+                beginTime = Math.Max(beginTime, cloneList.Where(process => process.time > 0).Min(process => process.arrivalTime));
                 foreach (Process process in cloneList)
                 {
-                    // Only processes that have arrived get a slice. If none have arrived yet, the
-                    // clock does not advance.
+                    // Only processes that have arrived get a slice.
                     if (process.arrivalTime <= beginTime)
                     {
                         if (process.time > 0)

@@ -18,6 +18,8 @@ public class SchedulingTests
     };
 
     static readonly float[] Busy = { 0, 8, 1, 4, 2, 9, 3, 5 };
+    // Nothing is ready from time 2 to time 5.
+    static readonly float[] Gap = { 0, 2, 5, 3, 6, 1 };
 
     public static IEnumerable<object[]> Cases() => new[]
     {
@@ -25,6 +27,10 @@ public class SchedulingTests
         new object[] { "SJN", Busy, new float[] { 8, 11, 24, 14 } },
         new object[] { "SRT", Busy, new float[] { 17, 4, 24, 7 } },
         new object[] { "RR", Busy, new float[] { 23, 11, 24, 18 } },
+        new object[] { "FCFS", Gap, new float[] { 2, 3, 3 } },
+        new object[] { "SJN", Gap, new float[] { 2, 3, 3 } },
+        new object[] { "SRT", Gap, new float[] { 2, 4, 1 } },
+        new object[] { "RR", Gap, new float[] { 2, 4, 2 } },
     };
 
     [Theory]
