@@ -208,10 +208,10 @@ namespace Tool
                     throw new Exception("Quantum time box is empty");
                 }
                 float q = float.Parse(tbx_quantum.Text);
-                // Only exactly zero is rejected; a negative quantum passes this check.
-                if (q == 0f)
+                // A quantum of zero or less would never use up a burst.
+                if (q <= 0f)
                 {
-                    throw new Exception("Quantum time must be different from 0");
+                    throw new Exception("Quantum time must be greater than 0");
                 }
                 inputChapter1and2();
                 caseAlgorithms = new RoundRobin(q,myProcesses);
@@ -557,15 +557,18 @@ namespace Tool
 
         private void clearChapter34Btn_Click(object sender, RoutedEventArgs e)
         {
-            // Both lists are set only after a Solve run has read the inputs; before that the row
-            // boxes are left as they are.
-            if (allocations != null || secondCollumn != null)
+            allocations = new List<TextBox>() { allocation0_txb, allocation1_txb,
+            allocation2_txb, allocation3_txb, allocation4_txb, allocation5_txb,
+            allocation6_txb, allocation7_txb, allocation8_txb,
+            allocation9_txb };
+            secondCollumn = new List<TextBox>() { max0_txb, max1_txb,
+            max2_txb, max3_txb, max4_txb, max5_txb,
+            max6_txb, max7_txb, max8_txb, max9_txb };
+            // The row lists are built here too, so the rows are emptied even before any Solve.
+            for (int i = 0; i < 10; i++)
             {
-                for (int i = 0; i < 10; i++)
-                {
-                    allocations[i].Text = "";
-                    secondCollumn[i].Text = "";
-                }
+                allocations[i].Text = "";
+                secondCollumn[i].Text = "";
             }
             availableTxb.Text = "";
             resourcesTxb.Text = "";
