@@ -5,7 +5,7 @@ using Xunit;
 
 public class BankerTests
 {
-    // Given Max, need = max - allocation, as MainWindow.inputChapter3and4 does.
+    // Rows as MainWindow.inputChapter3and4 builds them; the needs below are max - allocation.
     static List<ProcessChapter4> State(int[][] allocation, int[][] need) =>
         allocation.Select((a, i) => new ProcessChapter4 { allocation = a, need = need[i] }).ToList();
 
