@@ -18,14 +18,14 @@ namespace Tool
 		}
 		
 		// Turn Around Time (TAT)
-		// TAT = finishingTime - arrivalTime
+		// TAT = finishTime - arrivalTime
 		public ArrayList turnAroundTime() 
 		{
 			ArrayList turnAroundTimeList = new ArrayList();
 			for (int index = 0; index < myProcesses.Count; index++) 
 			{
 				Process myProcess = (Process) myProcesses[index];
-				float myResult = myProcess.finishingTime - myProcess.arrivalTime;
+				float myResult = myProcess.finishTime - myProcess.arrivalTime;
 				turnAroundTimeList.Add(myResult);
 			}
 			return turnAroundTimeList;		
@@ -48,8 +48,8 @@ namespace Tool
 		}
 		
 		// Response Time (RT)
-		// RT = begginingTime - arrivalTime
-		// if no begginingTime => RT = 0 (for shortest remaining Time)
+		// RT = startTime - arrivalTime
+		// if no startTime => RT = 0 (for shortest remaining Time)
 		public ArrayList responseTime() 
 		{
 			ArrayList responseTimeList = new ArrayList();
@@ -57,13 +57,13 @@ namespace Tool
 			{
 				Process myProcess = (Process) myProcesses[index];
 				// For shortest remaining Time
-				if (myProcess.beginningTime == -999) 
+				if (myProcess.startTime == -1) 
 				{
 					responseTimeList.Add(0f);
 				}
 				else
 				{
-					float myResult = myProcess.beginningTime - myProcess.arrivalTime;
+					float myResult = myProcess.startTime - myProcess.arrivalTime;
 					responseTimeList.Add(myResult);
 				}
 			}
@@ -71,12 +71,12 @@ namespace Tool
 		}
 
 		// Total System Time 
-		// Total Time = finishingTime of the last Process
+		// Total Time = finishTime of the last Process
 		// (myProcess.count-1) = last Process 
 		public float totalTime()
 		{
 			Process myProcess = (Process) myProcesses[myProcesses.Count-1];
-			return myProcess.finishingTime;		
+			return myProcess.finishTime;		
 		}
 		
 		// THroughput = number processes/ total time

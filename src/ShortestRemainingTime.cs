@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace Tool
 {
 	/// <summary>
-	/// Adds no scheduling of its own; this is where a beginningTime of -999 makes response time 0.
+	/// Adds no scheduling of its own; this is where a startTime of -1 makes response time 0.
 	/// </summary>
 	public class ShortestRemainingTime : Algorithms
 	{
