@@ -52,7 +52,7 @@ namespace Tool
         /// </summary>
         public float throughput()
         {
-            return (float)myProcesses.Count / totalTime();
+            return myProcesses.Count / totalTime();
         }
         public float total(ArrayList timeList)
         {
@@ -100,7 +100,7 @@ namespace Tool
         public Process minBurstTime(ref IEnumerable<Process> readyProcesses,ref List<Process>cloneList)
         {
             float min = -1;
-            float Time = -1;
+            float arrivalTime = -1;
             foreach (Process process in readyProcesses)
             {
                     // -1 is the "nothing seen yet" marker, so the first ready process always sets
@@ -108,12 +108,12 @@ namespace Tool
                     if (min > process.time || min == -1)
                     {
                     min = process.time;
-                    Time = process.arrivalTime;
+                    arrivalTime = process.arrivalTime;
                 }
             }
             foreach (Process process in cloneList)
             {
-                if (min == process.time && Time == process.arrivalTime)
+                if (min == process.time && arrivalTime == process.arrivalTime)
                 {
                     return process;
                 }
@@ -128,15 +128,15 @@ namespace Tool
             // Sorting by arrival means cloneList[0] is the earliest arrival, which is where the
             // clock starts. An empty input list throws here.
             List<Process> cloneList = new List<Process>(myProcesses.OrderBy(process => process.arrivalTime));
-            float Time = cloneList[0].arrivalTime;
+            float beginTime = cloneList[0].arrivalTime;
             while (cloneList.Count()!= 0)
             {
                 var minarrivalTimeProcess = minarrivalTime(ref cloneList);
                 // After an idle gap the clock jumps forward to the next arrival.
-                Time = Math.Max(Time, minarrivalTimeProcess.arrivalTime);
-                minarrivalTimeProcess.startTime = Time;
-                minarrivalTimeProcess.finishTime = Time + minarrivalTimeProcess.time;
-                Time = minarrivalTimeProcess.finishTime;
+                beginTime = Math.Max(beginTime, minarrivalTimeProcess.arrivalTime);
+                minarrivalTimeProcess.startTime = beginTime;
+                minarrivalTimeProcess.finishTime = beginTime + minarrivalTimeProcess.time;
+                beginTime = minarrivalTimeProcess.finishTime;
                 cloneList.Remove(minarrivalTimeProcess);
             }
         }
@@ -147,19 +147,19 @@ namespace Tool
         private Process minarrivalTime(ref List<Process> cloneList)
         {
             float min = -1;
-            float Time = -1;
+            float burstTime = -1;
 
             foreach (Process process in cloneList)
             {
                 if (min > process.arrivalTime || min == -1)
                 {
                     min = process.arrivalTime;
-                    Time = process.time;
+                    burstTime = process.time;
                 }
             } 
             foreach (Process process in cloneList)
             {
-                if (min == process.arrivalTime && Time== process.time)
+                if (min == process.arrivalTime && burstTime== process.time)
                 {
                     return process;
                 }
