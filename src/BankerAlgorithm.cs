@@ -32,14 +32,11 @@ namespace Tool
         /// work and releases its allocation. Each array is assumed to have the same length as the
         /// available vector.
         /// </summary>
-        public Result result(int[] _avaiable)
+        public Result result(int[] _available)
         {
-            int[] work = new int[_avaiable.Length];
-            System.Array.Copy(_avaiable, work, work.Length);
+            int[] work = new int[_available.Length];
+            System.Array.Copy(_available, work, work.Length);
             Result result = new Result();
-            // Result must be a struct for this assignment and the field writes below to work as a
-            // value.
-            result = default(Result);
             string seq = "";
             string text = "";
             bool[] finish = new bool[myProcesses.Count];
