@@ -27,7 +27,7 @@ namespace Tool
         private int[] available;
         // chapter 3 to 4
         private List<TextBox> allocations;
-        private List<TextBox> secondCollumn;
+        private List<TextBox> secondColumn;
 
         public MainWindow()
         {
@@ -100,11 +100,7 @@ namespace Tool
         // methods inputData
         private void inputChapter1and2()
         {
-            // make arraylist object start
             myProcesses = new List<Process>();
-            arrivalTime = null;
-            time = null;
-            caseAlgorithms = null;
 
             arrivalTime = new List<TextBox>() { txb_arrival_time1,
                 txb_arrival_time2, txb_arrival_time3, txb_arrival_time4,
@@ -256,16 +252,12 @@ namespace Tool
         /// </summary>
         private void inputChapter3and4()
         {
-            allocations = null;
-            secondCollumn = null;
-            myProcessC4 = null;
-
             allocations = new List<TextBox>() { allocation0_txb, allocation1_txb,
             allocation2_txb, allocation3_txb, allocation4_txb, allocation5_txb,
             allocation6_txb, allocation7_txb, allocation8_txb,
             allocation9_txb };
 
-            secondCollumn = new List<TextBox>() { max0_txb, max1_txb,
+            secondColumn = new List<TextBox>() { max0_txb, max1_txb,
             max2_txb, max3_txb, max4_txb, max5_txb,
             max6_txb, max7_txb, max8_txb, max9_txb };
 
@@ -284,13 +276,13 @@ namespace Tool
                     p.allocation = convertStringToIntArray(allocations[index].Text.Trim());
                     if (isMax)
                     {
-                        p.maximum = convertStringToIntArray(secondCollumn[index].Text.Trim());
+                        p.maximum = convertStringToIntArray(secondColumn[index].Text.Trim());
                         // Example: max "7 5 3" and allocation "0 1 0" give need 6 4 3.
                         p.need = minus2Arrays(p.maximum, p.allocation);
                     }
                     else if (!isMax)
                     {
-                        p.need = convertStringToIntArray(secondCollumn[index].Text);
+                        p.need = convertStringToIntArray(secondColumn[index].Text);
                         p.maximum = plus2Arrays(p.need, p.allocation);
                     }
 
@@ -318,12 +310,12 @@ namespace Tool
                 int[] resources = convertStringToIntArray(resourcesTxb.Text.Trim());
                 // The running sum starts at zeros, sized by the resource count; each allocation
                 // must be at least that long.
-                int[] temp = new int[resources.Length];
+                int[] totalAllocation = new int[resources.Length];
                 foreach (ProcessChapter4 p in myProcessC4)
                 {
-                    temp = plus2Arrays(temp, p.allocation);
+                    totalAllocation = plus2Arrays(totalAllocation, p.allocation);
                 }
-                available = minus2Arrays(resources, temp);
+                available = minus2Arrays(resources, totalAllocation);
             }
         }
 
@@ -343,12 +335,11 @@ namespace Tool
                 }
             }
 
-            string[] elementNoneZero = trueString.ToArray();
-            int[] result = new int[elementNoneZero.Length];
+            int[] result = new int[trueString.Count];
 
             for (int i = 0; i < result.Length; i++)
             {
-                result[i] = int.Parse(elementNoneZero[i]);
+                result[i] = int.Parse(trueString[i]);
             }
             return result;
         }
@@ -456,14 +447,14 @@ namespace Tool
                     List<Request> requests = new List<Request>();
                     // The rank list and the request lines are paired by position, so there must be
                     // at least as many ranks as request lines.
-                    int[] processR = convertStringToIntArray(requestRankTxb.Text.Trim());
-                    string[] requestI = requestInforTxb.Text.Trim().Split(new char[]{'\n'});
+                    int[] processRanks = convertStringToIntArray(requestRankTxb.Text.Trim());
+                    string[] requestLines = requestInforTxb.Text.Trim().Split(new char[]{'\n'});
                     // convert two variable above
-                    for (int i = 0; i < requestI.Length; i++)
+                    for (int i = 0; i < requestLines.Length; i++)
                     {
                         Request r;
-                        r.processRank = processR[i];
-                        r.requestInfor = convertStringToIntArray(requestI[i]);
+                        r.processRank = processRanks[i];
+                        r.requestInfor = convertStringToIntArray(requestLines[i]);
                         requests.Add(r);
                     }
 
@@ -529,9 +520,9 @@ namespace Tool
                     }
                     resultTxb.Text = res.ToString();
                 }
-            }catch(Exception q)
+            }catch(Exception message)
             {
-                MessageBox.Show(q.Message);
+                MessageBox.Show(message.Message);
             }
         }
 
@@ -561,14 +552,14 @@ namespace Tool
             allocation2_txb, allocation3_txb, allocation4_txb, allocation5_txb,
             allocation6_txb, allocation7_txb, allocation8_txb,
             allocation9_txb };
-            secondCollumn = new List<TextBox>() { max0_txb, max1_txb,
+            secondColumn = new List<TextBox>() { max0_txb, max1_txb,
             max2_txb, max3_txb, max4_txb, max5_txb,
             max6_txb, max7_txb, max8_txb, max9_txb };
             // The row lists are built here too, so the rows are emptied even before any Solve.
             for (int i = 0; i < 10; i++)
             {
                 allocations[i].Text = "";
-                secondCollumn[i].Text = "";
+                secondColumn[i].Text = "";
             }
             availableTxb.Text = "";
             resourcesTxb.Text = "";
