@@ -24,7 +24,7 @@ namespace Tool
 			ArrayList turnAroundTimeList = new ArrayList();
 			for (int index = 0; index < myProcesses.Count; index++) 
 			{
-				Process myProcess = (Process) myProcesses[index];
+				Process myProcess = myProcesses[index];
 				float myResult = myProcess.finishTime - myProcess.arrivalTime;
 				turnAroundTimeList.Add(myResult);
 			}
@@ -38,7 +38,7 @@ namespace Tool
 			ArrayList waitingTimeList = new ArrayList();
 			for (int index = 0; index < myProcesses.Count; index++) 
 			{
-				Process myProcess = (Process) myProcesses[index];
+				Process myProcess = myProcesses[index];
 				// The full TAT list is rebuilt for every process, so one call does n squared work;
 				// that is harmless for at most ten jobs.
 				float myResult = (float) this.turnAroundTime()[index] - myProcess.time;
@@ -55,7 +55,7 @@ namespace Tool
 			ArrayList responseTimeList = new ArrayList();
 			for (int index = 0; index < myProcesses.Count; index++) 
 			{
-				Process myProcess = (Process) myProcesses[index];
+				Process myProcess = myProcesses[index];
 				// For shortest remaining Time
 				if (myProcess.startTime == -1) 
 				{
@@ -75,7 +75,7 @@ namespace Tool
 		// (myProcess.count-1) = last Process 
 		public float totalTime()
 		{
-			Process myProcess = (Process) myProcesses[myProcesses.Count-1];
+			Process myProcess = myProcesses[myProcesses.Count-1];
 			return myProcess.finishTime;		
 		}
 		
